@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ChartBoostManager : MonoBehaviour 
+{
+	void Start () 
+	{
+	}
+}
