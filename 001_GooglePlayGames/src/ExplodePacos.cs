@@ -21,8 +21,8 @@ public class ExplodePacos : MonoBehaviour {
 			}
 		}
 
-		// Six or more targets trigger the slow-motion achievement.
-		if(pacosTarget.Count > 5){
+		// Five or more targets trigger the slow-motion achievement.
+		if(pacosTarget.Count >= 5){
 			StartCoroutine(BulletTime());
 		}
 

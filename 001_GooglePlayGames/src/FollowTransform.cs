@@ -35,5 +35,12 @@ public class FollowTransform : MonoBehaviour {
 		if(followRotation){
 			myTransform.localRotation = target.localRotation;
 		}
+
+		// Entering a 240-unit chunk not seen lately restarts the generators this object carries.
+		Vector3 chunk = new Vector3(Mathf.Round(myTransform.position.x / 240), 0, Mathf.Round(myTransform.position.z / 240));
+		if(GlobalStuff.instance.AddChunkCoordinate(chunk)){
+			print("Entering " + GlobalStuff.instance.cityNamesGenerator.GetCityName());
+			BroadcastMessage("Init");
+		}
 	}
 }
