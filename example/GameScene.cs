@@ -14,6 +14,7 @@ public class GameScene
 		GameObject go = new GameObject(name);
 		if (parent != null) go.transform.parent = parent.transform;
 		go.transform.localPosition = localPosition;
+		go.transform.localRotation = Quaternion.identity;
 		foreach (Type type in types) go.AddComponent(type);
 		return go;
 	}
@@ -231,12 +232,13 @@ public class GameScene
 		foreach (GameObject prefab in new GameObject[] { tree, paco, pacoHistory, horse, deer, tent, house, bush, boost, turbo, stop, tank, ammo })
 			Pool(prefab.name, prefab);
 
-		// The generators go with the skier and spawn around it, between the outer and inner views.
+		// The generators go with the skier and spawn around it, between the outer and inner views;
+		// the elements grid is set off so that no pursuer stands in the skier's lane.
 		GameObject generators = scene.generators = Make("Generators", null, Vector3.zero, typeof(FollowTransform));
 		generators.GetComponent<FollowTransform>().target = skier.transform;
 		With<GenerateElementsWithPerlin>(Make("Trees", generators, new Vector3(0, 0, -100), typeof(GenerateElementsWithPerlin)),
 			p => { p.poolName = "Tree"; p.perlinThresholdMin = 0.55f; p.perlinThresholdMax = 0.65f; p.sections = 12; });
-		With<GenerateGenericElements>(Make("Elements", generators, new Vector3(0, 0, -100), typeof(GenerateGenericElements)),
+		With<GenerateGenericElements>(Make("Elements", generators, new Vector3(15, 0, -100), typeof(GenerateGenericElements)),
 			p => { p.poolNames = new string[] { "Paco", "Bush", "Horse", "Deer", "Turbo", "Tent", "House", "Paco History", "Boost", "Stop", "Tank" }; p.sections = 8; });
 		RandomElementsGenerator ammoGenerator = Make("Ammo Generator", null, Vector3.zero, typeof(RandomElementsGenerator)).GetComponent<RandomElementsGenerator>();
 		ammoGenerator.enabled = false;

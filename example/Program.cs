@@ -14,7 +14,7 @@ public static class Program
 		if (args.Length > 0 && args[0] == "trailer")
 		{
 			TrailerScene.Build();
-			TrailerScene.Play(35);
+			TrailerScene.Play(50);
 		}
 		else GameScene.Build();
 		string line;

@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class TrailerScene
 {
-	public static GameObject trailerObject, objective, cameraIntro, cameraAfter, clock, speaker;
+	public static GameObject trailerObject, objective, cameraDescent, cameraIntro, cameraAfter, clock, speaker;
 
 	public static void Build()
 	{
@@ -17,7 +17,7 @@ public class TrailerScene
 		objective.GetComponent<Animator>().Play("Walk2");
 		GameObject bomb = GameScene.Make("Bomb", null, new Vector3(3, -20, -4));
 		trailerObject = GameScene.Make("Trailer", null, new Vector3(0, 30, 40), typeof(trailer));
-		GameObject camara = GameScene.Make("Camera Descent", trailerObject, Vector3.zero, typeof(Camera));
+		GameObject camara = cameraDescent = GameScene.Make("Camera Descent", trailerObject, Vector3.zero, typeof(Camera));
 		cameraIntro = GameScene.Make("Camera Intro", null, new Vector3(6, -18, 8), typeof(Camera));
 		cameraAfter = GameScene.Make("Camera After", null, new Vector3(-6, -17, -8), typeof(Camera));
 		cameraAfter.SetActive(false);
@@ -31,6 +31,7 @@ public class TrailerScene
 
 		// A playing clip with sample data drives the speaker's scale.
 		speaker = GameScene.Make("Speaker", null, new Vector3(-3, -20, 0), typeof(AudioSource), typeof(musicReact));
+		speaker.GetComponent<musicReact>().amplitude = 0.002f;
 		float[] samples = new float[44100];
 		for (int i = 0; i < samples.Length; i++) samples[i] = (float)Math.Sin(i * 2 * Math.PI * 220 / 44100);
 		AudioSource source = speaker.GetComponent<AudioSource>();
@@ -38,25 +39,21 @@ public class TrailerScene
 		source.Play();
 	}
 
-	// Runs the cinematic, printing each camera change and the clock's start.
+	// Runs the cinematic, printing each change of the active cameras and the clock's start.
 	public static void Play(float seconds)
 	{
 		string last = null;
 		for (int frame = 0; frame < seconds * 60; frame++)
 		{
 			Engine.Frame();
-			string now = Camera.main == null ? ActiveCamera() : Camera.main.gameObject.name;
-			if (now != last) Console.WriteLine(Time.realtimeSinceStartup.ToString("F1") + " s: " + now + (clock.GetComponent<TweenScale>().enabled ? ", the clock runs" : ""));
+			string now = "";
+			foreach (GameObject go in new GameObject[] { cameraDescent, cameraIntro, cameraAfter })
+				if (go.activeInHierarchy) now += go.name + " ";
+			if (clock.GetComponent<TweenScale>().enabled) now += "and the clock runs";
+			if (now != last) Console.WriteLine(Time.realtimeSinceStartup.ToString("F1") + " s: " + now);
 			last = now;
 		}
 		Console.WriteLine("trailer done: Frank at " + objective.transform.position + ", speaker scale " + speaker.transform.localScale);
-	}
-
-	static string ActiveCamera()
-	{
-		foreach (GameObject go in new GameObject[] { trailerObject, cameraIntro, cameraAfter })
-			if (go.activeInHierarchy) return go == trailerObject ? "Camera Descent" : go.name;
-		return "none";
 	}
 
 	static void With<T>(GameObject go, Action<T> set) where T : class { set(go.GetComponent<T>()); }
