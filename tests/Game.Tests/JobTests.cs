@@ -139,10 +139,14 @@ public class JobTests
 		Play.RunUntil(() => Skier.distance > 130, 10);
 		Engine.Run(1);
 		Assert.Equal(-1, G.chunkCoord[0].z);
-		GameObject[] trees = Play.Active("Tree");
-		Assert.NotEmpty(trees);
-		Engine.Run(8);
-		Assert.Contains(trees, t => !t.activeSelf);
+		Assert.NotEmpty(Play.Active("Tree"));
+		GameObject deer = Play.Spawn("Deer", new Vector3(0, 0, -60)), bush = Play.Spawn("Bush", new Vector3(0, 0, 100));
+		Engine.Run(0.5f);
+		Assert.True(deer.activeSelf);
+		Assert.False(bush);
+		deer.transform.position = G.skierTransform.position + new Vector3(0, 0, 100);
+		Engine.Run(0.5f);
+		Assert.False(deer.activeSelf);
 	}
 
 	[Fact]
