@@ -11,14 +11,16 @@ public static class Program
 	{
 		PlayerPrefs.path = Environment.GetEnvironmentVariable("SKI_PREFS") ?? Path.Combine(Directory.GetCurrentDirectory(), "game.prefs");
 		PlayerPrefs.Load();
-		if (args.Length > 0 && args[0] == "trailer")
+		bool trailer = args.Length > 0 && args[0] == "trailer";
+		if (trailer)
 		{
 			TrailerScene.Build();
 			TrailerScene.Play(50);
 		}
 		else GameScene.Build();
+		// After the trailer, commands are read only when they are piped in.
 		string line;
-		while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
+		while ((!trailer || Console.IsInputRedirected) && (line = Console.ReadLine()) != null && line.Trim() != "quit")
 		{
 			string[] words = line.Trim().Split(new[] { ' ' }, 2);
 			string arg = words.Length > 1 ? words[1] : "";
