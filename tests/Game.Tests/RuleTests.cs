@@ -129,8 +129,6 @@ public class RuleTests
 	{
 		GameScene scene = Play.Load();
 		MessageboxManager.instance.NewAchivement(13);
-		Play.Label(scene.messagebox, "Title");
-		Play.Label(scene.messagebox, "Title");
 		PlayerPrefs.SetString("achievement-13-name", "again");
 		MessageboxManager.instance.NewAchivement(13);
 		Assert.Equal("Cryptozoology", Play.Label(scene.messagebox, "Title"));
