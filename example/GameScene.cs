@@ -63,7 +63,7 @@ public class GameScene
 		return Make(name, parent, Vector3.zero, typeof(UILabel)).GetComponent<UILabel>();
 	}
 
-	static T With<T>(GameObject go, Action<T> set) where T : class
+	public static T With<T>(GameObject go, Action<T> set) where T : class
 	{
 		T c = go.GetComponent<T>();
 		set(c);

@@ -11,7 +11,7 @@ public class TrailerScene
 	{
 		Engine.Reset();
 		GameObject path = GameScene.Make("Intro Path", null, Vector3.zero, typeof(iTweenPath));
-		With<iTweenPath>(path, p => { p.pathName = "intro"; p.nodes.AddRange(new Vector3[] { new Vector3(0, 30, 40), new Vector3(10, 5, 25), new Vector3(0, -16, 12) }); });
+		GameScene.With<iTweenPath>(path, p => { p.pathName = "intro"; p.nodes.AddRange(new Vector3[] { new Vector3(0, 30, 40), new Vector3(10, 5, 25), new Vector3(0, -16, 12) }); });
 
 		objective = GameScene.Make("Frank", null, new Vector3(0, -20, 0), typeof(Animator));
 		objective.GetComponent<Animator>().Play("Walk2");
@@ -21,12 +21,12 @@ public class TrailerScene
 		cameraIntro = GameScene.Make("Camera Intro", null, new Vector3(6, -18, 8), typeof(Camera));
 		cameraAfter = GameScene.Make("Camera After", null, new Vector3(-6, -17, -8), typeof(Camera));
 		cameraAfter.SetActive(false);
-		With<trailer>(trailerObject, t => { t.objective = objective; t.bomb = bomb; t.camara = camara; t.camaraintro = cameraIntro; t.camerafter = cameraAfter; t.walkSpeed = 1.5f; });
+		GameScene.With<trailer>(trailerObject, t => { t.objective = objective; t.bomb = bomb; t.camara = camara; t.camaraintro = cameraIntro; t.camerafter = cameraAfter; t.walkSpeed = 1.5f; });
 
 		clock = GameScene.Make("reloj", null, new Vector3(3, -19, -4), typeof(TweenScale));
-		With<TweenScale>(clock, t => { t.to = new Vector3(2, 2, 2); t.enabled = false; });
+		GameScene.With<TweenScale>(clock, t => { t.to = new Vector3(2, 2, 2); t.enabled = false; });
 
-		With<SkiCam>(GameScene.Make("Showcase Camera", null, new Vector3(0, 3, 10), typeof(Camera), typeof(SkiCam)), c => c.target = objective.transform);
+		GameScene.With<SkiCam>(GameScene.Make("Showcase Camera", null, new Vector3(0, 3, 10), typeof(Camera), typeof(SkiCam)), c => c.target = objective.transform);
 		GameScene.Make("Snow Field", null, new Vector3(0, -21, 0), typeof(Renderer), typeof(UVMove));
 
 		// A playing clip with sample data drives the speaker's scale.
@@ -55,6 +55,4 @@ public class TrailerScene
 		}
 		Console.WriteLine("trailer done: Frank at " + objective.transform.position + ", speaker scale " + speaker.transform.localScale);
 	}
-
-	static void With<T>(GameObject go, Action<T> set) where T : class { set(go.GetComponent<T>()); }
 }
