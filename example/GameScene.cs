@@ -117,10 +117,11 @@ public class GameScene
 		GlobalStuff g = scene.globalStuff = global.GetComponent<GlobalStuff>();
 		global.GetComponent<CityNamesGenerator>().cityNames = new string[] { "Pine Hollow", "Cold Creek", "White Peak", "Frost Valley" };
 
-		// The skier rides a flat ground; FakeSlope does the slope.
-		GameObject ground = Make("Ground", null, new Vector3(0, -0.5f, -40000), typeof(BoxCollider), typeof(Renderer), typeof(AnimatedUVs));
+		// The skier rides a flat ground, thick so that a tilted body is pushed out of it upwards;
+		// its top is at y = 0. FakeSlope does the slope.
+		GameObject ground = Make("Ground", null, new Vector3(0, -50, -40000), typeof(BoxCollider), typeof(Renderer), typeof(AnimatedUVs));
 		ground.layer = groundLayer;
-		Box(ground, Vector3.zero, new Vector3(4000, 1, 100000), false);
+		Box(ground, Vector3.zero, new Vector3(4000, 100, 100000), false);
 		ground.GetComponent<AnimatedUVs>().uvAnimationRate = new Vector2(0, 0.2f);
 
 		GameObject skier = scene.skier = Make("Skier", null, Vector3.zero, typeof(Rigidbody), typeof(BoxCollider), typeof(SkierPhysicsProperties),
@@ -252,7 +253,8 @@ public class GameScene
 		GUIScreenSwitcher loader = ScreenOf("Loader", root, true);
 		loader.gameObject.AddComponent<FinishLoadScene>();
 		loader.gameObject.AddComponent<AdaptLoader>();
-		With<TweenAlpha>(loader.gameObject, t => { t.duration = 1; t.eventReceiver = loader.gameObject; t.callWhenFinished = "TweenFinished"; });
+		// The loader starts opaque, at the beginning of the fade that GUIManager plays from 1 to 0.
+		With<TweenAlpha>(loader.gameObject, t => { t.from = 1; t.tweenFactor = 0; t.duration = 1; t.eventReceiver = loader.gameObject; t.callWhenFinished = "TweenFinished"; });
 		GUIScreenSwitcher loaderMego = ScreenOf("Loader Mego", root, false);
 		GUIScreenSwitcher homeSwitcher = ScreenOf("Container Home", root, true);
 		GameObject home = scene.home = homeSwitcher.gameObject;
@@ -295,7 +297,8 @@ public class GameScene
 		GameObject busted = scene.busted = bustedSwitcher.gameObject;
 		UILabel newBest = Label("New Best", busted);
 		newBest.text = "New best!";
-		With<TweenScale>(newBest.gameObject.AddComponent<TweenScale>().gameObject, t => { t.to = new Vector3(1.5f, 1.5f, 1.5f); t.enabled = false; });
+		// Hidden until a new best plays its scale from zero to one.
+		With<TweenScale>(newBest.gameObject.AddComponent<TweenScale>().gameObject, t => { t.from = Vector3.zero; t.tweenFactor = 0; t.enabled = false; });
 
 		GUIScreenSwitcher messageboxSwitcher = ScreenOf("Messagebox", root, false);
 		GameObject messagebox = scene.messagebox = messageboxSwitcher.gameObject;

@@ -49,15 +49,26 @@ public static class Program
 		else target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 	}
 
+	// Prints the labels that can be seen: none under a widget at alpha 0 or a scale of zero.
 	public static void Show()
 	{
 		foreach (GameObject go in GameObject.FindGameObjectsWithTag("Untagged"))
 		{
 			UILabel label = go.GetComponent<UILabel>();
-			if (label == null) continue;
+			if (label == null || !Visible(go.transform)) continue;
 			string path = go.name;
 			for (Transform t = go.transform.parent; t != null; t = t.parent) path = t.gameObject.name + "/" + path;
 			Console.WriteLine(path + ": " + label.text);
 		}
+	}
+
+	static bool Visible(Transform t)
+	{
+		for (; t != null; t = t.parent)
+		{
+			UIWidget widget = t.GetComponent<UIWidget>();
+			if ((widget != null && widget.alpha == 0) || t.localScale == Vector3.zero) return false;
+		}
+		return true;
 	}
 }

@@ -44,7 +44,9 @@ public class JobTests
 		GameObject loader = GameObject.Find("Loader"), logo = GameObject.Find("Logo");
 		Assert.Equal(1, Play.Alpha(loader));
 		Assert.Equal(941, loader.GetComponent<UIWidget>().width);
-		Engine.Run(1.5f);
+		Engine.Run(0.6f);
+		Assert.InRange(Play.Alpha(loader), 0.1f, 0.9f);
+		Engine.Run(0.9f);
 		Assert.Equal(0, Play.Alpha(loader));
 		Assert.Equal(1, Play.Alpha(GameObject.Find("Loader Mego")));
 		Assert.Same(scene.home.transform, logo.transform.parent);
@@ -233,7 +235,7 @@ public class JobTests
 		Assert.Contains("score " + (int)d + " LEADERBOARD_BEST_SCORE_ID", Social.received);
 		Assert.Equal(1, Play.Alpha(scene.busted));
 		Assert.Equal(0, Play.Alpha(scene.gaming));
-		Assert.Equal(1.5f, GameObject.Find("New Best").transform.localScale.x);
+		Assert.Equal(1, GameObject.Find("New Best").transform.localScale.x);
 		Assert.Equal(GameObject.FindGameObjectWithTag("EndCameraTransform").transform.position, scene.mainCamera.transform.position);
 		Assert.All(scene.audio.GetComponent<BgMusicTracks>().lpfs, f => Assert.True(f.cutoffFrequency < 3500));
 	}

@@ -186,7 +186,7 @@ public class RuleTests
 		Assert.Equal("ended", G.gameStatus);
 		Assert.Equal(d, PlayerPrefs.GetFloat("best-score"));
 		Assert.DoesNotContain(Social.received, r => r.StartsWith("score " + (int)d));
-		Assert.Equal(1, GameObject.Find("New Best").transform.localScale.x);
+		Assert.Equal(0, GameObject.Find("New Best").transform.localScale.x);
 	}
 
 	[Fact]
