@@ -33,10 +33,10 @@ public class CheckDistanceToSkier : MonoBehaviour
 				GameObject[] pacos = GameObject.FindGameObjectsWithTag("PacoFollower");
 				foreach (GameObject aPaco in pacos)
 					aPaco.BroadcastMessage("Explode", SendMessageOptions.DontRequireReceiver);
-				GameObject temp = Instantiate(explosionPrefab) as GameObject;
-				temp.transform.position = myTransform.position;
+				GameObject explosion = Instantiate(explosionPrefab) as GameObject;
+				explosion.transform.position = myTransform.position;
 				// Init is sent after positioning so the explosion starts at this spot.
-				temp.BroadcastMessage("Init");
+				explosion.BroadcastMessage("Init");
 			}
 			else
 				GlobalStuff.instance.busted = true;

@@ -14,9 +14,9 @@ public class ChokeExplodeHorse : MonoBehaviour
 			
 			collision.gameObject.rigidbody.velocity = (-Vector3.forward * 75) + (Vector3.up * 30) + (Vector3.left * 12 + Vector3.right * 24 * Random.value);
 			
-			GameObject temp = Instantiate(explosionPrefab) as GameObject;
-			temp.transform.position = transform.position;
-			temp.BroadcastMessage("Init");
+			GameObject explosion = Instantiate(explosionPrefab) as GameObject;
+			explosion.transform.position = transform.position;
+			explosion.BroadcastMessage("Init");
 		}
 	}
 }

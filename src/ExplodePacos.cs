@@ -10,7 +10,7 @@ public class ExplodePacos : MonoBehaviour {
 	/// <summary>
 	/// Gathers followers within weaponRange, then tells each to explode.
 	/// </summary>
-	public void ExplodePacosInRatio(){
+	public void ExplodePacosInRadius(){
 		GameObject[] pacos = GameObject.FindGameObjectsWithTag("PacoFollower");
 
 		List<GameObject> pacosTarget = new List<GameObject>();

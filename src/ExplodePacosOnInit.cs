@@ -8,6 +8,6 @@ public class ExplodePacosOnInit : MonoBehaviour {
 
 	void Init(){
 		// Needs an ExplodePacos on the same object.
-		GetComponent<ExplodePacos>().ExplodePacosInRatio();
+		GetComponent<ExplodePacos>().ExplodePacosInRadius();
 	}
 }

@@ -9,9 +9,9 @@ public class ExplodeTankTrigger : MonoBehaviour {
 			other.transform.rotation = Quaternion.identity;
 			// Throws the hitter back and up, with sideways drift from -24 to +24.
 			other.rigidbody.velocity = Vector3.back*180 + Vector3.up*80 + (Vector3.left*24 + Vector3.right*48*Random.value);
-			GameObject obj = Instantiate(explosionPrefab) as GameObject;
-			obj.transform.position = transform.position;
-			obj.BroadcastMessage("Init");
+			GameObject explosion = Instantiate(explosionPrefab) as GameObject;
+			explosion.transform.position = transform.position;
+			explosion.BroadcastMessage("Init");
 			// Returns the parent to the pool, not just this trigger.
 			SmartPool.Despawn(transform.parent.gameObject);
 		}

@@ -16,7 +16,7 @@ public class ExplosionDespawn : MonoBehaviour {
 	/// Blasts nearby followers at once, then plays particles for delay seconds.
 	/// </summary>
 	public void Init(){
-		explodePacos.ExplodePacosInRatio();
+		explodePacos.ExplodePacosInRadius();
 		StartCoroutine(SelfDespawn(delay));
 	}
 

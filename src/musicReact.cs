@@ -12,13 +12,13 @@ public class musicReact : MonoBehaviour{
 	}
 
 	public void Update(){
-		float[] spectrum = new float[detail];
-		// Reads raw output samples, not a spectrum; absolute values summed give loudness.
-		AudioListener.GetOutputData(spectrum, 0);
+		float[] samples = new float[detail];
+		// Raw output samples; their absolute values summed give the loudness.
+		AudioListener.GetOutputData(samples, 0);
 		float value = 0;
 		
-		for(int i=0; i<spectrum.Length; i++){
-			value += System.Math.Abs(spectrum[i]);
+		for(int i=0; i<samples.Length; i++){
+			value += System.Math.Abs(samples[i]);
 		}
 		
 		// The same amount is added to every axis, so non-uniform start scales keep their
