@@ -5,13 +5,13 @@ public class FakeSlope : MonoBehaviour {
 	public float slopeSpeed;
 	private float currentSlopeSpeed;
 	private Transform myTransform;
-	private Rigidbody myRigibody;
+	private Rigidbody myRigidbody;
 	private SkierPhysicsProperties skierPhysicsProperties;
 	private GroundCheck myGroundCheck;
 
 	void Awake(){
 		myTransform = transform;
-		myRigibody = rigidbody;
+		myRigidbody = rigidbody;
 		skierPhysicsProperties = GetComponent<SkierPhysicsProperties>();
 		currentSlopeSpeed = slopeSpeed;
 		myGroundCheck = GetComponent<GroundCheck>();
@@ -38,11 +38,11 @@ public class FakeSlope : MonoBehaviour {
 				ratio = 0;
 			}
 
-			if(!myRigibody.isKinematic){
+			if(!myRigidbody.isKinematic){
 				Vector3 impulseSlope = -myTransform.forward*currentSlopeSpeed*ratio;
-				myRigibody.velocity += new Vector3(impulseSlope.x,0,impulseSlope.z)*Time.deltaTime*4f;
+				myRigidbody.velocity += new Vector3(impulseSlope.x,0,impulseSlope.z)*Time.deltaTime*4f;
 				// Damping each physics step caps the speed the pull can build.
-				myRigibody.velocity *= 0.971f;
+				myRigidbody.velocity *= 0.971f;
 			}
 		}
 	}

@@ -7,7 +7,7 @@ public class FollowObjectPosition : MonoBehaviour {
 	public Transform zoomOutTransform;
 	public Transform zoomJumpTransform;
 	private SkierPhysicsProperties skierPhysicsProperties;
-	private GroundCheck skierGrouncheck;
+	private GroundCheck skierGroundCheck;
 	private Transform myTransform;
 	private Vector3 deltaZoomIn;
 	private Vector3 deltaZoomOut;
@@ -17,7 +17,7 @@ public class FollowObjectPosition : MonoBehaviour {
 	private float speedRatioCurrent;
 
 	void Awake(){
-		skierGrouncheck = GlobalStuff.instance.skier.GetComponent<GroundCheck>();
+		skierGroundCheck = GlobalStuff.instance.skier.GetComponent<GroundCheck>();
 		myTransform = transform;
 		// Offsets are taken once from the scene layout relative to the skier.
 		deltaZoomIn = zoomInTransform.position - GlobalStuff.instance.skierTransform.position;
@@ -39,17 +39,17 @@ public class FollowObjectPosition : MonoBehaviour {
         // Owning upgrade 0 snaps the camera for the first five seconds.
         initTurbo = PlayerPrefs.GetInt("upgrade-0-bought") == 1;
 
-        StartCoroutine(ToogleInitTurbo());
+        StartCoroutine(ToggleInitTurbo());
     }
 
-    IEnumerator ToogleInitTurbo(){
+    IEnumerator ToggleInitTurbo(){
         yield return new WaitForSeconds(5f);
         initTurbo = false;
     }
 
 	void FixedUpdate(){
 
-		Vector3 targetDeltaPostion;
+		Vector3 targetDeltaPosition;
 		Quaternion targetDeltaRotation;
 
 		if(GlobalStuff.instance.gameSubStatus != "tutorial"){
@@ -57,13 +57,13 @@ public class FollowObjectPosition : MonoBehaviour {
 			speedRatioTarget = GlobalStuff.instance.skierPhysicsProperties.speed / 80f;
 			speedRatioCurrent = Mathf.Lerp(speedRatioCurrent,speedRatioTarget,Time.deltaTime);
 
-			targetDeltaPostion = Vector3.Lerp(GlobalStuff.instance.skierTransform.position + deltaZoomIn ,GlobalStuff.instance.skierTransform.position + deltaZoomOut,speedRatioCurrent);
+			targetDeltaPosition = Vector3.Lerp(GlobalStuff.instance.skierTransform.position + deltaZoomIn ,GlobalStuff.instance.skierTransform.position + deltaZoomOut,speedRatioCurrent);
 			targetDeltaRotation = Quaternion.Lerp(zoomInTransform.rotation,zoomOutTransform.rotation,speedRatioCurrent);
 		}else{
 			// This value is computed but not used in placing the camera.
 			float ratio = Mathf.Max(0f,Mathf.Min(GlobalStuff.instance.skierTransform.position.y/30f,1f));
 			
-			targetDeltaPostion = GlobalStuff.instance.skierTransform.position + deltaZoomJumpTransform;
+			targetDeltaPosition = GlobalStuff.instance.skierTransform.position + deltaZoomJumpTransform;
 			targetDeltaRotation = zoomJumpTransform.rotation;
 		}
 		
@@ -80,7 +80,7 @@ public class FollowObjectPosition : MonoBehaviour {
 		}
 
 		// Rate times deltaTime sets the share of the gap closed each step.
-		myTransform.position = Vector3.Lerp(myTransform.position,targetDeltaPostion,Time.deltaTime*(lerp));
+		myTransform.position = Vector3.Lerp(myTransform.position,targetDeltaPosition,Time.deltaTime*(lerp));
 		myTransform.rotation = Quaternion.Lerp(myTransform.rotation,targetDeltaRotation,Time.deltaTime*(lerp));
 	}
 }
