@@ -17,11 +17,11 @@ public class TrailerScene
 		objective.GetComponent<Animator>().Play("Walk2");
 		GameObject bomb = GameScene.Make("Bomb", null, new Vector3(3, -20, -4));
 		trailerObject = GameScene.Make("Trailer", null, new Vector3(0, 30, 40), typeof(trailer));
-		GameObject camara = cameraDescent = GameScene.Make("Camera Descent", trailerObject, Vector3.zero, typeof(Camera));
+		cameraDescent = GameScene.Make("Camera Descent", trailerObject, Vector3.zero, typeof(Camera));
 		cameraIntro = GameScene.Make("Camera Intro", null, new Vector3(6, -18, 8), typeof(Camera));
 		cameraAfter = GameScene.Make("Camera After", null, new Vector3(-6, -17, -8), typeof(Camera));
 		cameraAfter.SetActive(false);
-		GameScene.With<trailer>(trailerObject, t => { t.objective = objective; t.bomb = bomb; t.camara = camara; t.camaraintro = cameraIntro; t.camerafter = cameraAfter; t.walkSpeed = 1.5f; });
+		GameScene.With<trailer>(trailerObject, t => { t.objective = objective; t.bomb = bomb; t.camara = cameraDescent; t.camaraintro = cameraIntro; t.camerafter = cameraAfter; t.walkSpeed = 1.5f; });
 
 		clock = GameScene.Make("reloj", null, new Vector3(3, -19, -4), typeof(TweenScale));
 		GameScene.With<TweenScale>(clock, t => { t.to = new Vector3(2, 2, 2); t.enabled = false; });

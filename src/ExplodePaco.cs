@@ -33,8 +33,7 @@ public class ExplodePaco : MonoBehaviour {
 		exploding = false;
 		skierPhysicsProperties.onIce = 0;
 		// Random per-axis spin scale of 0 to 1000.
-		float random = 1000;
-		rotationRandom = new Vector3(Random.value,Random.value,Random.value)*random;
+		rotationRandom = new Vector3(Random.value,Random.value,Random.value)*1000;
 	}
 
 	public void Explode(){

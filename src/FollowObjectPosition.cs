@@ -60,9 +60,6 @@ public class FollowObjectPosition : MonoBehaviour {
 			targetDeltaPosition = Vector3.Lerp(GlobalStuff.instance.skierTransform.position + deltaZoomIn ,GlobalStuff.instance.skierTransform.position + deltaZoomOut,speedRatioCurrent);
 			targetDeltaRotation = Quaternion.Lerp(zoomInTransform.rotation,zoomOutTransform.rotation,speedRatioCurrent);
 		}else{
-			// This value is computed but not used in placing the camera.
-			float ratio = Mathf.Max(0f,Mathf.Min(GlobalStuff.instance.skierTransform.position.y/30f,1f));
-			
 			targetDeltaPosition = GlobalStuff.instance.skierTransform.position + deltaZoomJumpTransform;
 			targetDeltaRotation = zoomJumpTransform.rotation;
 		}

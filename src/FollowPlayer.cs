@@ -18,8 +18,7 @@ public class FollowPlayer : MonoBehaviour {
 			// Faces away from the skier's x, with z no further than its own.
 			Vector3 direction = myTransform.position - new Vector3(GlobalStuff.instance.skierTransform.position.x,myTransform.position.y,Mathf.Min(GlobalStuff.instance.skierTransform.position.z,myTransform.position.z));
 
-			Quaternion slerp = Quaternion.Lerp(myTransform.rotation,Quaternion.LookRotation(direction),Time.deltaTime*rotationSmoothLerp);
-			myTransform.rotation = slerp;
+			myTransform.rotation = Quaternion.Lerp(myTransform.rotation,Quaternion.LookRotation(direction),Time.deltaTime*rotationSmoothLerp);
 		}
 
 		// Turning speeds up slowly the longer the object exists.

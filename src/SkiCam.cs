@@ -10,7 +10,6 @@ public class SkiCam : MonoBehaviour {
     public float heightDamping = 2.0f;
     public float rotationDamping = 3.0f;
 
-    private Vector3 lastPos = Vector3.zero;
     private Vector3 currentVelocity = Vector3.zero;
 
     private float wantedRotationAngle;
@@ -23,12 +22,6 @@ public class SkiCam : MonoBehaviour {
             Application.CaptureScreenshot("shot"+showNo+".png");
         if (!target) return;
         
-        // Velocity of the target since last frame, flattened to the ground plane; computed each
-        // frame but nothing below reads it.
-        var vel = (target.position - lastPos) / Time.deltaTime;
-        vel.y = 0;
-        lastPos = target.position;
-
         rot += Time.deltaTime;
         
         // Orbit angle grows 30 degrees per scaled second, so one full circle takes 12 seconds of

@@ -26,7 +26,7 @@ namespace UnityEngine
 			copy.transform.position = go.transform.position;
 			copy.transform.rotation = go.transform.rotation;
 			copy.Wake();
-			return original is GameObject ? (Object)copy : (Object)map[original];
+			return original is GameObject ? copy : (Object)map[original];
 		}
 
 		// Serialized state is copied: public fields, and every field of an engine type.
