@@ -10,11 +10,11 @@ public class DespawnOutOfFrustrumPoints : MonoBehaviour {
 
 	void Init(){
 		// Stops by name, which only matches coroutines started by name.
-		StopCoroutine("DestroyOutOfFrustrumCoroutine");
-		StartCoroutine(DestroyOutOfFrustrumCoroutine());
+		StopCoroutine("DespawnOutOfFrustrumCoroutine");
+		StartCoroutine(DespawnOutOfFrustrumCoroutine());
 	}
 	
-	IEnumerator DestroyOutOfFrustrumCoroutine(){
+	IEnumerator DespawnOutOfFrustrumCoroutine(){
 		while(true){
 			bool OutOfFrustum = true;
 			
